@@ -82,8 +82,6 @@ namespace Enterprise.Common.Logging.ExecutionContext
 
         public ExecutionContextAwareEventRiserDecorator(IEventRiser wrapped, ExecutionContextManager executionContextManager)
         {
-            AdvancedGuard.CheckValuesNotNull(new {wrapped, executionContextManager});
-
             _wrapped = wrapped;
             _executionContextManager = executionContextManager;
         }
@@ -110,8 +108,6 @@ namespace Enterprise.Common.Services
 
         public LocalServiceProvider(ReactiveTestsEndpointDescriber describer)
         {
-            AdvancedGuard.CheckValuesNotNull(new {describer});
-
             _describer = describer;
         }
 
