@@ -26,10 +26,10 @@ namespace Renvilia.ReactiveTests
         /// </summary>
         public void Dispose()
         {
-            IReactiveTestsApplicationFacade wrappedFacaded = _wrappedFacade;
+            IReactiveTestsApplicationFacade wrappedFacade = _wrappedFacade;
             _wrappedFacade = new ReactiveTestsApplicationFacadeStub();
             // Disposes only if the wrapped facade implements IDisposable.
-            wrappedFacaded.DisposeIfDisposable();
+            wrappedFacade.DisposeIfDisposable();
         }
     }
 }
